@@ -15,6 +15,27 @@ using Cylaza.Sysatro.CAS.SqlDataLayer;
 
 public partial class IP_DischargeEntry : System.Web.UI.Page
 {
+    GeneralFunction _genFun = new GeneralFunction();
+    AppSetting _appSetting = new AppSetting();
+    DischargeEntryBLL _DischargeEntryBLL = new DischargeEntryBLL();
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            if (Request.QueryString["ipno"] != null)
+            {
+                hfeditpatient.Value = "edit";
+                SearchPatient(Convert.ToString(Request.QueryString["ptno"]), Request.QueryString["ipno"], true);
+            }
+            EditDelRights();
+        }
+    }
+    protected void btSearch_Click(object sender, EventArgs e)
+    {
+        SearchPatient();
+        EditDelRights();
+    }
     /// <summary>
     /// Looks up a patient and, unless editing, runs the registration, admission and block checks
     /// before loading stay and pharmacy data. Any exception is only written to the log file, so the
@@ -181,5 +202,37 @@ public partial class IP_DischargeEntry : System.Web.UI.Page
             _genFun.AddToLogFile("Method : " + MethodBase.GetCurrentMethod().Name + " , Exception: " + ex.Message + " Exception Path : " + HttpContext.Current.Request.RawUrl, ex);
         }
     }
-    
+    private void ClearFields()
+    {
+        txtDate.Value = "";
+        txtAdmissionDate.Value = "";
+        HdIpno.Value = "";
+    }
+    private void ClearTreeNodes()
+    {
+        tvRequisition.Nodes.Clear();
+    }
+    private void LoadData(string ipno)
+    {
+        DataTable _dtAdmission = _DischargeEntryBLL.GetAdmission(txtPatientNo.Value, ipno);
+        if (_dtAdmission.Rows.Count > 0)
+        {
+            HdIpno.Value = Convert.ToString(_dtAdmission.Rows[0]["IpNo"]);
+            txtAdmissionDate.Value = Convert.ToDateTime(_dtAdmission.Rows[0]["AdmissionDate"]).ToString("dd/MM/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture);
+        }
+    }
+    private void BindCompletedPharmacyRequisitionTreeview()
+    {
+        foreach (DataRow _row in _DischargeEntryBLL.GetCompletedPharmacyRequisitions(HdIpno.Value).Rows)
+        {
+            string _reqNo = Convert.ToString(_row["ReqNo"]);
+            TreeNode _node = tvRequisition.FindNode(_reqNo);
+            if (_node == null)
+            {
+                _node = new TreeNode(_reqNo);
+                tvRequisition.Nodes.Add(_node);
+            }
+            _node.ChildNodes.Add(new TreeNode(_row["Item"] + " - " + _row["Qty"]));
+        }
+    }
 }
