@@ -47,7 +47,7 @@ namespace Cylaza.Sysatro.CAS.Core
     {
         public string GettingBilledStatus(string ptno, DateTime admissionDate)
         {
-            return SqlHelper.GetDataTable("SELECT PtNo FROM OPBill WHERE PtNo = @p0 AND BillDate >= @p1", ptno, admissionDate.ToString("yyyy-MM-dd HH:mm:ss")).Rows.Count > 0 ? "Y" : "N";
+            return SqlHelper.GetDataTable("SELECT PtNo FROM OPBill WHERE PtNo = @p0 AND BillDate >= @p1", ptno, admissionDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Rows.Count > 0 ? "Y" : "N";
         }
 
         /// <summary>The admission with that IP number, or the current one when ipno is empty.</summary>
