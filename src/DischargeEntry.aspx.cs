@@ -38,8 +38,8 @@ public partial class IP_DischargeEntry : System.Web.UI.Page
     }
     /// <summary>
     /// Looks up a patient and, unless editing, runs the registration, admission and block checks
-    /// before loading stay and pharmacy data. Any exception is only written to the log file, so the
-    /// page may stay half filled.
+    /// before loading stay and pharmacy data. Any exception is written to the log file and shown to the
+    /// user as an error.
     /// </summary>
     private void SearchPatient(string ptno = "", string ipno = "", bool isedit = false)
     {
@@ -158,6 +158,7 @@ public partial class IP_DischargeEntry : System.Web.UI.Page
         catch (Exception _err)
         {
             _appSetting.SaveTextToFile("DischargeEntry.aspx.vb ; Method Name : " + MethodBase.GetCurrentMethod().Name + ", Exception Name: " + _err.Message + " Exception Source : " + _err.Source);
+            _genFun.RunScript(this, "ShowError('Error','Patient search failed');");
         }
     }
     private void EditDelRights()

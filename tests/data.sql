@@ -1,11 +1,12 @@
-INSERT INTO Patient VALUES ('P1'), ('P2'), ('P3'), ('P4'), ('P5'), ('P6');
+INSERT INTO Patient VALUES ('P1'), ('P2'), ('P3'), ('P4'), ('P5'), ('P6'), ('P7');
 INSERT INTO IPAdmission VALUES
     ('IP0', 'P1', 'H1', '2023-11-20 09:30:00', 'Y'),
     ('IP1', 'P1', 'H1', '2024-03-05 14:15:09', 'N'),
     ('IP3', 'P3', 'H1', '2024-03-01 08:00:00', 'N'),
     ('IP4', 'P4', 'H1', '2024-03-02 10:00:00', 'N'),
     ('IP5', 'P5', 'H1', '2024-03-03 11:00:00', 'N'),
-    ('IP6', 'P6', 'H1', '2024-03-04 12:00:00', 'N');
+    ('IP6', 'P6', 'H1', '2024-03-04 12:00:00', 'N'),
+    ('IP7', 'P7', 'H1', 'unknown', 'N');
 INSERT INTO PatientCaution VALUES ('P3', 'Y', 'Unpaid dues'), ('P4', 'N', 'Allergy');
 INSERT INTO OPBill VALUES ('P1', '2024-03-05 14:00:00'), ('P5', '2024-03-04 09:00:00'), ('P6', '2024-03-04 12:00:00');
 INSERT INTO PharmacyRequisition VALUES

@@ -50,7 +50,6 @@ namespace Cylaza.Sysatro.CAS.Core
             return SqlHelper.GetDataTable("SELECT PtNo FROM OPBill WHERE PtNo = @p0 AND BillDate >= @p1", ptno, admissionDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Rows.Count > 0 ? "Y" : "N";
         }
 
-        /// <summary>The admission with that IP number, or the current one when ipno is empty.</summary>
         public DataTable GetAdmission(string ptno, string ipno)
         {
             return SqlHelper.GetDataTable("SELECT IpNo, AdmissionDate FROM IPAdmission WHERE PtNo = @p0 AND (IpNo = @p1 OR (@p1 = '' AND Discharged = 'N'))", ptno, ipno);

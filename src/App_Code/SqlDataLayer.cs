@@ -7,7 +7,6 @@ namespace Cylaza.Sysatro.CAS.SqlDataLayer
 {
     public static class SqlHelper
     {
-        /// <summary>Runs the query with values bound in order to @p0, @p1, ...</summary>
         public static DataTable GetDataTable(string sql, params object[] values)
         {
             using (SqliteConnection connection = new SqliteConnection(WebConfigurationManager.ConnectionStrings["Hospital"].ConnectionString))
