@@ -51,7 +51,6 @@ public partial class IP_DischargeEntry : System.Web.UI.Page
             ClearTreeNodes();
             ptVisit.Visible = false;
             PatientDetails.Visible = true;
-            PatientBLL patient = new PatientBLL();
             if (ptno != "")
             {
                 // The converted number is written back so every later lookup uses the same form of
@@ -78,8 +77,7 @@ public partial class IP_DischargeEntry : System.Web.UI.Page
                     txtPatientNo.Disabled = false;
                     return;
                 }
-                string res = "";
-                res = _registrationBLL.CheckValidOpNumber(txtPatientNo.Value);
+                string res = _registrationBLL.CheckValidOpNumber(txtPatientNo.Value);
                 // The check may answer "False" or "0" for an unknown patient, so both are treated
                 // as a failure.
                 if (res == "False" || res == "0")
@@ -100,8 +98,7 @@ public partial class IP_DischargeEntry : System.Web.UI.Page
                     txtPatientNo.Value = "";
                     return;
                 }
-                DataTable checkBlock = new DataTable();
-                checkBlock = _registrationBLL.GetRPBlockPatient(txtPatientNo.Value);
+                DataTable checkBlock = _registrationBLL.GetRPBlockPatient(txtPatientNo.Value);
                 if (checkBlock.Rows.Count > 0)
                 {
                     // A blocking flag stops the search; any other row only shows its message and
@@ -165,13 +162,10 @@ public partial class IP_DischargeEntry : System.Web.UI.Page
     {
         try
         {
-            DataTable _dtrights = new DataTable();
             MenuBLL _menuBll = new MenuBLL();
-            _dtrights = new DataTable();
-            _dtrights = _menuBll.GetUserMenuData(Convert.ToString(Session["HoCode"]), Convert.ToString(Session["UserCode"]), Convert.ToString(Session["UserName"]), "IP", "S", "");
-            UserRightsDto _UserRightsDto = new UserRightsDto();
+            DataTable _dtrights = _menuBll.GetUserMenuData(Convert.ToString(Session["HoCode"]), Convert.ToString(Session["UserCode"]), Convert.ToString(Session["UserName"]), "IP", "S", "");
             UserProfileDAL _UserProfileDAL = new UserProfileDAL();
-            _UserRightsDto = _UserProfileDAL.GetUserRightsByUniqueid(Convert.ToString(Session["UserCode"]), "IP", "DISCHARGEENTRY", Convert.ToString(Session["HoCode"]));
+            UserRightsDto _UserRightsDto = _UserProfileDAL.GetUserRightsByUniqueid(Convert.ToString(Session["UserCode"]), "IP", "DISCHARGEENTRY", Convert.ToString(Session["HoCode"]));
 
             // Only the button for the current mode is changed; delete follows the Delete right
             // when editing, and save follows the Add right otherwise.
