@@ -26,7 +26,7 @@ public partial class IP_DischargeEntry : System.Web.UI.Page
             if (Request.QueryString["ipno"] != null)
             {
                 hfeditpatient.Value = "edit";
-                SearchPatient(Convert.ToString(Request.QueryString["ptno"]), Request.QueryString["ipno"], true);
+                SearchPatient(Request.QueryString["ptno"], Request.QueryString["ipno"], true);
             }
             EditDelRights();
         }
@@ -120,7 +120,7 @@ public partial class IP_DischargeEntry : System.Web.UI.Page
             }
             // Both parts use the invariant culture so the text matches the dd/MM/yyyy hh:mm:ss tt
             // format parsed elsewhere, for example "05/03/2024 02:15:09 PM".
-            txtDate.Value = Convert.ToDateTime(DateTime.Now).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + DateTime.Now.ToString("hh:mm:ss tt", CultureInfo.InvariantCulture);
+            txtDate.Value = DateTime.Now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + DateTime.Now.ToString("hh:mm:ss tt", CultureInfo.InvariantCulture);
 
             LoadData(ipno);
             BindCompletedPharmacyRequisitionTreeview();
